@@ -34,8 +34,8 @@ class Program {
 	static void BuildLevel() {
 		GameObject canvas = new GameObject("Canvas");
 		Add<Text>("txt_time", canvas);
-		GameObject panel = Add<GameOverUI>("img_gameOver", canvas).gameObject;
-		GameOverUI gameOver = panel.GetComponent<GameOverUI>();
+		GameOverUI gameOver = Add<GameOverUI>("img_gameOver", canvas);
+		GameObject panel = gameOver.gameObject;
 		gameOver.txt_statue = Add<Text>("txt_statue", panel);
 		gameOver.txt_yourTime = Add<Text>("txt_yourTime", panel);
 		gameOver.txt_bestTime = Add<Text>("txt_bestTime", panel);
