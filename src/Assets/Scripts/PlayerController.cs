@@ -9,7 +9,7 @@ public class PlayerController : MonoBehaviour {
 	//小球落入坑时的移动速度
 	private float moveSpeed = 1f;
 	//碰撞检测时的时间
-	private float timeDestance;
+	private float lastHitTime;
 	//移动的位置，到达目标碰撞时执行逻辑
 	private Vector3 holePosition;
 
@@ -38,8 +38,8 @@ public class PlayerController : MonoBehaviour {
 			//设置重力感应
 			Physics2D.gravity = new Vector2(Input.acceleration.x, Input.acceleration.y) * 8f;
 
-			float balllVelocity = Mathf.Pow(rb2D.velocity.x, 2) + Mathf.Pow(rb2D.velocity.y, 2);
-			audioSourceRoll.volume = Mathf.Clamp01(balllVelocity / 30f);
+			float ballSpeedSqr = Mathf.Pow(rb2D.velocity.x, 2) + Mathf.Pow(rb2D.velocity.y, 2);
+			audioSourceRoll.volume = Mathf.Clamp01(ballSpeedSqr / 30f);
 
 			float time = Time.timeSinceLevelLoad;//获得从游戏加载到现在的时间
 			string timeStr = ((int)time / 60).ToString("00") + ":" + (time % 60).ToString("00.00");
@@ -113,9 +113,9 @@ public class PlayerController : MonoBehaviour {
 	void OnCollisionEnter2D (Collision2D coll) {
 		//碰撞墙体声音
 		if("wall" == coll.gameObject.tag || "bar" == coll.gameObject.tag){
-			if((Time.timeSinceLevelLoad - timeDestance) > 0.8f){
+			if((Time.timeSinceLevelLoad - lastHitTime) > 0.8f){
 				PlaySound(0);
-				timeDestance = Time.timeSinceLevelLoad;
+				lastHitTime = Time.timeSinceLevelLoad;
 			}
 		}
 	}
