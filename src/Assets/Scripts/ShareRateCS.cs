@@ -137,7 +137,7 @@ public class ShareRateCS : MonoBehaviour
 
             destination = Path.Combine(Application.persistentDataPath, "screenshot.png");
         }
-        catch (IOException e)
+        catch (IOException)
         {
             Debug.Log("IO转化的不是一个int型数据");
         }
@@ -169,7 +169,7 @@ public class ShareRateCS : MonoBehaviour
                     intentClass.CallStatic<AndroidJavaObject>("createChooser", intentObject, androidShareTitle);
                 currentActivity.Call("startActivity", jChooser);
             }
-            catch (IOException e)
+            catch (IOException)
             {
                 Debug.Log("IO转化的不是一个int型数据");
             }

@@ -12,9 +12,9 @@ public class UIStartManager : MonoBehaviour {
 	private GameObject clone;
 	// Use this for initialization
 	void Start () {
-		//Store musObj to clone ,and then assign the transform of parameter
+		//Store MusicBk to clone ,and then assign the transform of parameter
 		if(!IsHaveMusicBk){
-			clone= GameObject.Instantiate (MusicBk, transform.position, transform.rotation) as GameObject;
+			clone= GameObject.Instantiate (MusicBk, transform.position, transform.rotation);
 			IsHaveMusicBk = true;
 			DontDestroyOnLoad(clone);//使clone在切换场景时不会销毁
 		}
